@@ -1,0 +1,29 @@
+// Stand-ins for the terminal's own calls (Talrotro.Util): help, terminal commands and the online
+// check. A plain stand-in: the terminal is a host program, so each call is only traced.
+using System.Diagnostics;
+
+namespace Talrotro.Util
+{
+    public static class BofaddinImports
+    {
+        public static void OFCUI_ShowHelp(string topic)
+        {
+            Trace.WriteLine("Terminal help requested: " + topic);
+        }
+
+        public static int SendTerminalCommandInterop(string command, int flags)
+        {
+            Trace.WriteLine("Terminal command sent: '" + command + "' " + flags);
+            return 0;
+        }
+    }
+
+    public static class Utilities
+    {
+        /// <summary>The stand-in terminal is always logged on.</summary>
+        public static bool IsTerminalOffline()
+        {
+            return false;
+        }
+    }
+}
