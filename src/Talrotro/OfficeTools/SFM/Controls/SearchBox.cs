@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace Talrotro.OfficeTools.SFM.Controls
 {
@@ -21,4 +22,22 @@ namespace Talrotro.OfficeTools.SFM.Controls
         Instant,
         Regular
     };
+
+    /// <summary>
+    /// A text box for the filter text; each change raises ApplicationCommands.Find with the text.
+    /// Its look is in Themes/Generic.xaml.
+    /// </summary>
+    public class SearchBox : TextBox
+    {
+        static SearchBox()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(SearchBox), new FrameworkPropertyMetadata(typeof(SearchBox)));
+        }
+
+        protected override void OnTextChanged(TextChangedEventArgs e)
+        {
+            base.OnTextChanged(e);
+            ApplicationCommands.Find.Execute(Text, this);
+        }
+    }
 }

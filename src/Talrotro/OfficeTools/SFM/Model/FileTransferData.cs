@@ -1,4 +1,3 @@
-using Talrotro.Api.DataModel;
 
 namespace Talrotro.OfficeTools.SFM.Model
 {

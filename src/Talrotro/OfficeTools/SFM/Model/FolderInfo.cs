@@ -1,4 +1,3 @@
-using Talrotro.Api.DataModel;
 using Talrotro.OfficeTools.DataModel;
 using System.Windows;
 

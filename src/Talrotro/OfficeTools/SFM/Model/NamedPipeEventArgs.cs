@@ -1,5 +1,4 @@
 using System;
-using Talrotro.Api.DataModel;
 using Talrotro.OfficeTools.SFM.Controller;
 
 namespace Talrotro.OfficeTools.SFM.Model

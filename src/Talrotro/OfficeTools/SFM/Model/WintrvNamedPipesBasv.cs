@@ -230,7 +230,7 @@ namespace Talrotro.OfficeTools.SFM.Model
         {
             int result;
             object objectResult = null;
-            using (IRegistryKey key = BaseRegistryKey.GetBlpRegistryRoot())
+            using (IRegistryKey key = BaseRegistryKey.GetJaltetraRegistryRoot())
             {
                 objectResult = key.OpenKey(USER_INFO, false).GetValue(UUID);
             }

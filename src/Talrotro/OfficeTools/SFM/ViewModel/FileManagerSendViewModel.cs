@@ -166,7 +166,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
         {
             if (_wintrvNamedPipes != null)
             {
-                // Only asks the pipe to cancel; the popup closes later when the CanceledByUser
+                // Only asks the pipe to cancel; the popup closes later when the FileTransfer_Cancel
                 // status arrives.
                 _wintrvNamedPipes.Cancel(_fileTransferId);
             }
@@ -351,10 +351,10 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                     // events.
                     switch (e.FileTransferData.CompletionStatus)
                     {
-                        case Status.CanceledByUser:
-                        case Status.TransportError:
-                        case Status.TransportTimeoutError:
-                        case Status.ErrorWritingDataToDisk:
+                        case Status.FileTransfer_Fail:
+                        case Status.FileTransfer_Cancel:
+                        case Status.FileTransfer_HttpFail:
+                        case Status.FileTransfer_NotAvailable:
                             {
                                 FileManagerDialog.LOGGER.Error(
                                 "FileManagerViewModel::SendFile - Invalid File transfer doc: {0} path: {1} CompletionStatus: {2}",
@@ -371,7 +371,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                                 break;
                             }
 
-                        case Status.Success:
+                        case Status.FileTransfer_Success:
                             {
                                 // Success notifies the terminal and metering before teardown
                                 // starts.
