@@ -4,7 +4,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Windows;
+using System.Windows.Threading;
 using Microsoft.Office.Interop;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Interop.PowerPoint;
@@ -47,6 +49,8 @@ public static class Program
         new FileTransferPeer(new SFMConfiguration().WintrvDataPath).Start();
 
         System.Windows.Application application = new System.Windows.Application();
+        // The plug-in is created on the host's UI thread, whose context its calls are posted to.
+        SynchronizationContext.SetSynchronizationContext(new DispatcherSynchronizationContext());
         Window window = new Window { Title = "SFM - " + mode, Width = 800, Height = 500 };
         SmartClientHostCookie cookie = new SmartClientHostCookie
         {

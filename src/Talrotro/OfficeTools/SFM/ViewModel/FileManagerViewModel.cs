@@ -406,9 +406,9 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                         if (!string.IsNullOrEmpty(value))
                         {
                             string nodeToLocate = ConvertBreadCrumbPathToSFMPath(value);
-                            // The lookup relies on NodeInfo equality matching on FullPath, because
-                            // a throwaway node carries only the path.
-                            int indexPath = NodePath.IndexOf(new NodeInfo { FullPath = nodeToLocate });
+                            // NodePath's nodes carry a UiEntryId and compare by it, so the node is
+                            // looked up by its FullPath.
+                            int indexPath = NodePath.IndexOf(NodePath.FirstOrDefault(node => node.FullPath == nodeToLocate));
                             if (indexPath >= 0)
                             {
                                 CurrentNode = NodePath[indexPath];
