@@ -36,6 +36,7 @@ namespace Talrotro.OfficeTools.DataModel.Basv
         private readonly object _locker = new object();
         private readonly Dictionary<string, Entry> _entries = new Dictionary<string, Entry>();
         private readonly Dictionary<string, Transfer> _transfers = new Dictionary<string, Transfer>();
+        // The files attached to messages, by name.
         private readonly List<KeyValuePair<string, byte[]>> _outbox = new List<KeyValuePair<string, byte[]>>();
         private long _lastId = 16;
 
@@ -45,12 +46,6 @@ namespace Talrotro.OfficeTools.DataModel.Basv
             Add(TRASH, ROOT, "Trash", true, null);
             Add(SHARED, ROOT, "Shared with Me", true, null);
             Add(PURGED, null, "Purged", true, null);
-        }
-
-        /// <summary>The names and contents of the files attached to messages, the last attached last.</summary>
-        public IList<KeyValuePair<string, byte[]>> Outbox
-        {
-            get { lock (_locker) { return _outbox.ToList(); } }
         }
 
         public Response Handle(Request request)
@@ -101,14 +96,6 @@ namespace Talrotro.OfficeTools.DataModel.Basv
                 entry.Content = content;
                 entry.Modified = Now();
                 return entry.Id;
-            }
-        }
-
-        public string AddFolder(string parentId, string name)
-        {
-            lock (_locker)
-            {
-                return Add(NextId(), parentId, name, true, null).Id;
             }
         }
 

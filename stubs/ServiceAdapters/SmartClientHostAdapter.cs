@@ -47,14 +47,11 @@ namespace Talrotro.Util.ServiceAdapters
     {
         private readonly SmartClientHostCookie _cookie;
         private readonly SynchronizationContext _context;
-        private readonly IUserInterfaceHostEventSink _sink;
 
         public SmartClientHostAdapter(object cookie, SynchronizationContext context, IUserInterfaceHostEventSink sink)
         {
             _cookie = cookie as SmartClientHostCookie ?? new SmartClientHostCookie();
             _context = context;
-            _sink = sink;
-            _sink.OnInitialize(InitializationParameters);
         }
 
         public IDictionary<string, string> InitializationParameters
@@ -74,7 +71,6 @@ namespace Talrotro.Util.ServiceAdapters
 
         public void Close(bool isSuccess)
         {
-            _sink.OnFinalize(InitializationParameters);
             if (_cookie.Close != null)
             {
                 _cookie.Close(isSuccess);
