@@ -27,7 +27,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
         /// Track the last captured mouse down position
         /// </summary>
         /// <param name="e"></param>
-        protected override void OnMouseDown(MouseButtonEventArgs e)
+        protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
             // Only a left press can anchor a drag; any other button clears the anchor so a later
             // move cannot start one.
@@ -39,7 +39,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
             {
                 _lastMouseDown = null;
             }
-            base.OnMouseDown(e);
+            base.OnPreviewMouseDown(e);
         }
 
         /// <summary>
