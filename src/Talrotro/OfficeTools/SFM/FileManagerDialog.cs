@@ -367,13 +367,13 @@ using System.Windows.Controls.Primitives;
             {
                 // Shared nodes always reload. A node whose flag was false is skipped this time but
                 // flagged, so its next selection reloads it. A node with an empty FullPath is
-                // never loaded.
+                // never loaded. The selected node is the current one either way.
+                _viewModel.CurrentNodeInfoViewModel = selectedItem;
                 selectedItem.IsUpdateRequired |= selectedItem.NodeInfo.IsShared;
                 if (selectedItem.IsUpdateRequired)
                 {
                     if (!string.IsNullOrEmpty(selectedItem.FullPath))
                     {
-                        _viewModel.CurrentNodeInfoViewModel = selectedItem;
                         _viewModel.BreadCrumbPath = selectedItem.FullPath;
 
                         _viewModel.DownloadIfShared();
