@@ -56,6 +56,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             {
                 _canMail = value;
                 NotifyPropertyChanged("CanMail");
+                CommandManager.InvalidateRequerySuggested();
             }
         }
 
@@ -66,6 +67,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             {
                 _isToolBarEnabled = value;
                 NotifyPropertyChanged("IsToolBarEnabled");
+                CommandManager.InvalidateRequerySuggested();
             }
         }
 
