@@ -1,6 +1,6 @@
 // The host's part, for trying the plug-in: an Office application with an open document, the
 // terminal's file-transfer peer and the smart client's window around the plug-in.
-// Usage: Host [Open|Save|Send] [Excel|Word|PowerPoint]
+// Usage: Host [Open|Save|Send] [Excel|Word|PowerPoint] [Offline]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +26,7 @@ public static class Program
     {
         string mode = args.Length > 0 ? args[0] : "Open";
         OfficeApplicationType appType = (OfficeApplicationType)Enum.Parse(typeof(OfficeApplicationType), args.Length > 1 ? args[1] : "Excel", true);
+        Utilities.TerminalOffline = args.Length > 2 && args[2] == "Offline";
         string extension = appType == OfficeApplicationType.Excel ? ".xlsx" : appType == OfficeApplicationType.Word ? ".docx" : ".pptx";
 
         // The terminal knows its user.

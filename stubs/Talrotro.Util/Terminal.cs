@@ -1,5 +1,6 @@
 // Stand-ins for the terminal's own calls (Talrotro.Util): help, terminal commands and the online
-// check. A plain stand-in: the terminal is a host program, so each call is only traced.
+// check. A plain stand-in: the terminal is a host program, so each call is only traced, and the
+// online check answers the state the host sets.
 using System.Diagnostics;
 
 namespace Talrotro.Util
@@ -20,10 +21,12 @@ namespace Talrotro.Util
 
     public static class Utilities
     {
-        /// <summary>The stand-in terminal is always logged on.</summary>
+        /// <summary>The terminal's state as the host sets it; logged on unless set.</summary>
+        public static bool TerminalOffline { get; set; }
+
         public static bool IsTerminalOffline()
         {
-            return false;
+            return TerminalOffline;
         }
     }
 }
