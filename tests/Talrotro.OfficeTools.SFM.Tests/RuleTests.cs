@@ -4,9 +4,11 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.InteropServices;
+using Microsoft.Office.Interop.Excel;
 using Talrotro.OfficeTools.SFM.Common;
 using Talrotro.OfficeTools.SFM.Model;
 using Talrotro.OfficeTools.SFM.ViewModel;
+using Talrotro.Util;
 using Xunit;
 
 namespace Talrotro.OfficeTools.SFM.Tests
@@ -100,6 +102,25 @@ namespace Talrotro.OfficeTools.SFM.Tests
             Assert.True(sub.IsSelected);
             Assert.False(sub.IsUpdateRequired);
             Assert.True(folderB.IsExpanded);
+
+            // A node whose model has no child list, met before the path, is passed over.
+            tree = new FoldersTreeViewModel(Folder("Home", "Home", new FolderInfo("A") { FullPath = "Home/A", Children = null }, Folder("B", "Home/B")));
+            tree.TreePath = "Home/B";
+            Assert.True(tree.FirstGeneration[0].Children[1].IsSelected);
+        }
+    }
+
+    public class OfficeComponentTests
+    {
+        [Fact]
+        public void NoOpenDocumentGivesNoPath()
+        {
+            RunningTableUtil.Register("excel-empty", new ExcelApplication());
+            RunningTableUtil.Register("word-empty", new Microsoft.Office.Interop.Word.WordApplication());
+            RunningTableUtil.Register("powerpoint-empty", new Microsoft.Office.Interop.PowerPoint.PowerPointApplication());
+            Assert.Equal(string.Empty, new ExcelComponent("excel-empty").ActiveComponentPath);
+            Assert.Equal(string.Empty, new WordComponent("word-empty").ActiveComponentPath);
+            Assert.Equal(string.Empty, new PowerPointComponent("powerpoint-empty").ActiveComponentPath);
         }
     }
 

@@ -109,8 +109,9 @@ namespace Talrotro.OfficeTools.SFM.Controls
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            // Items added earlier to the placeholder panel are not moved into the template panel.
+            // Items added earlier to the placeholder panel are built again on the template panel.
             _breadCrumbItemList = base.GetTemplateChild("PART_BreadCrumbItemList") as StackPanel;
+            OnPathPropertyChanged(this, new DependencyPropertyChangedEventArgs(PathProperty, null, Path));
         }
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
         {
@@ -254,8 +255,9 @@ namespace Talrotro.OfficeTools.SFM.Controls
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                FileManagerDialog.LOGGER.ErrorException("Failed to fit the breadcrumb items", ex);
             }
         }
 

@@ -87,7 +87,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
                                     }
                                 }
                                 else
-                                {   //means drop target is the top node
+                                {   //means the drop missed every row: one level up
                                     CopyGridRowItem(SelectedValue as NodeInfo, null);
                                 }
                             }
@@ -99,8 +99,9 @@ namespace Talrotro.OfficeTools.SFM.Controls
                     ResetDragAndDrop();
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                FileManagerDialog.LOGGER.ErrorException("Failed to move the dragged grid item", ex);
             }
 
             base.OnMouseMove(e);
@@ -110,12 +111,13 @@ namespace Talrotro.OfficeTools.SFM.Controls
         {
             try
             {
-                // Defaults to None so a drop off any row is refused unless a row is found below.
+                // A drop of this grid's own row is taken as a Move; off any row, _targetRow is left
+                // null, which moves the item one level up. Other drops are refused.
                 e.Effects = DragDropEffects.None;
                 e.Handled = true;
 
                 DataGridRow row = GetNearestContainer(e.OriginalSource as UIElement);
-                if (row != null && _gridDraggedRow != null)
+                if (_gridDraggedRow != null)
                 {
                     _targetRow = row;
                     e.Effects = DragDropEffects.Move;
@@ -144,7 +146,8 @@ namespace Talrotro.OfficeTools.SFM.Controls
                        (Math.Abs(position.Y - mouseDown.Y) > SystemParameters.MinimumVerticalDragDistance))
                     {
                         DataGridRow row = GetNearestContainer(e.OriginalSource as UIElement);
-                        if (CheckDropTarget(_gridDraggedRow, row))
+                        // Space outside any row takes the drop too, as a move one level up.
+                        if ((row == null && _gridDraggedRow != null) || CheckDropTarget(_gridDraggedRow, row))
                         {
                             e.Effects = DragDropEffects.Move;
                         }
@@ -176,7 +179,10 @@ namespace Talrotro.OfficeTools.SFM.Controls
             }
 
             if (SelectedItem == null)
+            {
+                base.OnSelectionChanged(e);
                 return;
+            }
 
             // The row container may not exist yet under virtualization; scrolling the item into
             // view creates it.
@@ -258,8 +264,8 @@ namespace Talrotro.OfficeTools.SFM.Controls
         }
 
         /// <summary>
-        /// A null target moves the source to the top level. Otherwise the list and tree are updated
-        /// only when the view model reports the move succeeded.
+        /// A null target moves the source one level up, into its parent's parent. The list and tree
+        /// are updated only when the view model reports the move succeeded.
         /// </summary>
         private void CopyGridRowItem(NodeInfo source, NodeInfo target)
         {
@@ -278,15 +284,12 @@ namespace Talrotro.OfficeTools.SFM.Controls
 
                 if (viewModel != null)
                 {
-                    if (target == null)
+                    if (target == null && source != null)
                     {
-                        // Move it up top one level in tree.
-                        viewModel.RemoveNode(source.Parent.FullPath, source.Name);
-                        viewModel.UpdateLists();
-
-                        return;
+                        // Move it up one level in tree; an item at the top level has no target.
+                        target = source.Parent.Parent;
                     }
-                    else
+                    if (target != null)
                     {
                         isNodeMoved = viewModel.MoveItems(source.UiEntryId, target.UiEntryId);
                     }

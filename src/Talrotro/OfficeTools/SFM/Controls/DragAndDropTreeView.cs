@@ -80,10 +80,12 @@ namespace Talrotro.OfficeTools.SFM.Controls
                                 if (_treeTarget != null && (!_treeDraggedItem.Header.ToString().Equals(_treeTarget.Header.ToString())))
                                 {
                                     CopyTreeItemToTree(_treeDraggedItem, _treeTarget);
-                                    _treeTarget = null;
-                                    _treeDraggedItem = null;
                                 }
                             }
+                            // Cleared after every drag, so a cancelled or refused one leaves no
+                            // source for later drops.
+                            _treeTarget = null;
+                            _treeDraggedItem = null;
                         }
                     }
                 }
@@ -287,9 +289,9 @@ namespace Talrotro.OfficeTools.SFM.Controls
                     UpdateGridItems(sourceViewModel.NodeInfo, targetViewModel.NodeInfo, false);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // Ignore dragdrop error.
+                FileManagerDialog.LOGGER.ErrorException("Failed to move the dragged tree item", ex);
             }
         }
 

@@ -123,7 +123,7 @@ namespace Talrotro.OfficeTools.SFM.Model
 
         /// <summary>
         /// Returns false with LastError set when the workbook has no saved location or has unsaved
-        /// changes; IsDirty is only updated on the unsaved-changes path.
+        /// changes; IsDirty tells whether the last check found unsaved changes.
         /// </summary>
         public bool CheckBeforeSaving()
         {
@@ -141,6 +141,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                     _isDirty =  !_excelApp.ActiveWorkbook.Saved;
                     return false;
                 }
+                _isDirty = false;
                 return true;
             }
             catch (Exception ex)
@@ -160,7 +161,7 @@ namespace Talrotro.OfficeTools.SFM.Model
             try
             {
                 RentExcelApp();
-                if(_excelApp.ActiveWorkbook.Name.ToLower().Trim() == fileName.ToLower().Trim())
+                if(_excelApp.ActiveWorkbook != null && _excelApp.ActiveWorkbook.Name.ToLower().Trim() == fileName.ToLower().Trim())
                 {
                     _lastError = string.Format("A document with the name '{0}' is already open. You cannot open two documents with the same name, even if the documents are in different folders. To open the selected document, you should close the document that's currently open.", fileName);
                     return false;
@@ -208,6 +209,8 @@ namespace Talrotro.OfficeTools.SFM.Model
                 RentExcelApp();
                 if (_excelApp != null)
                 {
+                    if (_excelApp.ActiveWorkbook == null)
+                        return string.Empty;
                     string path = ExcelUtilVba.Path(_excelApp);
                     // Same drive-root handling as in TryGetPathAndDocument.
                     if (path.Length > 0 && path[path.Length - 1] == ':')

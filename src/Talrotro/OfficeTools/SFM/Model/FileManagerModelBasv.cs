@@ -63,10 +63,11 @@ namespace Talrotro.OfficeTools.SFM.Model
         {
             object uuidValue = null;
             using(IRegistryKey rootKey = BaseRegistryKey.GetJaltetraRegistryRoot())
+            using(IRegistryKey userInfoKey = rootKey.OpenKey(USER_INFO))
             {
                 // OpenKey is dereferenced directly, so a missing "User Info" subkey throws here
                 // rather than falling through to -1.
-                uuidValue = rootKey.OpenKey(USER_INFO).GetValue(UUID);
+                uuidValue = userInfoKey.GetValue(UUID);
                 if (uuidValue != null)
                 {
                     // Convert.ToInt32 throws on a non-numeric or out-of-range registry value, so a

@@ -155,10 +155,9 @@ namespace Talrotro.OfficeTools.SFM.Model
                 return UiEntryId.GetHashCode();
             else
             {
-                // This fallback hashes by Name while Equals compares FullPath; a null Name throws
-                // here.
+                // Equals compares FullPath, so every node without one hashes alike.
                 if (FullPath == null)
-                    return Name.GetHashCode();
+                    return 0;
                 else
                     return FullPath.GetHashCode();
             }                

@@ -174,11 +174,11 @@ namespace Talrotro.OfficeTools.SFM.Model
                 if (_powerPointApp.ActivePresentation.Saved != MsoTriState.msoTrue)
                 {
                     _lastError = string.Format("Do you want to save the changes you made to {0}", _powerPointApp.ActivePresentation.Name);
-                    // IsDirty is only ever set to true here and never reset, so it stays true
-                    // after a later successful check.
+                    // IsDirty is set here and cleared by a later successful check.
                     _isDirty = true;
                     return false;
                 }
+                _isDirty = false;
                 return true;
             }
             catch (Exception ex)
@@ -198,7 +198,7 @@ namespace Talrotro.OfficeTools.SFM.Model
             try
             {
                 RentPowerPointApp();
-                if(_powerPointApp.ActivePresentation.Name.ToLower().Trim() == fileName.ToLower().Trim())
+                if(_powerPointApp.ActivePresentation != null && _powerPointApp.ActivePresentation.Name.ToLower().Trim() == fileName.ToLower().Trim())
                 {
                     _lastError = string.Format("A document with the name '{0}' is already open. You cannot open two documents with the same name, even if the documents are in different folders. To open the selected document, you should close the document that's currently open.", fileName);
                     return false;
@@ -243,15 +243,14 @@ namespace Talrotro.OfficeTools.SFM.Model
         }
 
         /// <summary>
-        /// Unlike ActiveComponentName, this does not check for a missing active presentation before
-        /// reading its name.
+        /// Like ActiveComponentName, this gives an empty string when no presentation is active.
         /// </summary>
         public string ActiveComponentPath
         {
             get
             {
                 RentPowerPointApp();
-                if (_powerPointApp != null)
+                if (_powerPointApp != null && _powerPointApp.ActivePresentation != null)
                     return System.IO.Path.Combine(PowerPointUtilVba.Path(_powerPointApp), _powerPointApp.ActivePresentation.Name);
                 else
                     return string.Empty;

@@ -6,6 +6,7 @@ using System.IO.Pipes;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using Talrotro.OfficeTools.DataModel.Basv;
 using Talrotro.Util;
 
@@ -30,7 +31,8 @@ namespace Talrotro.OfficeTools.SFM.Model
 
         private readonly BasvProxyConnector<SFMSVC.Request, SFMSVC.Response> _sfmBasConnector;
         private readonly NamedPipeClientStream _pipeResponseclient;
-        private readonly Dictionary<int, FileTransferData> _fileTransferData;
+        // Written on the caller's thread and read on the listener thread.
+        private readonly ConcurrentDictionary<int, FileTransferData> _fileTransferData;
         private readonly string _appId;
         private int _isDisposed;
         private bool _isSendingUnderSmartClientHost;
@@ -65,7 +67,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                                                                      FileManagerDialog.SFMConfiguration.MajorVersion,
                                                                      FileManagerDialog.SFMConfiguration.MinorVersion);
             _sfmBasConnector = new BasvProxyConnector<Request, Response>(serviceInfo);
-            _fileTransferData = new Dictionary<int, FileTransferData>();
+            _fileTransferData = new ConcurrentDictionary<int, FileTransferData>();
         }
 
         #endregion
@@ -231,8 +233,9 @@ namespace Talrotro.OfficeTools.SFM.Model
             int result;
             object objectResult = null;
             using (IRegistryKey key = BaseRegistryKey.GetJaltetraRegistryRoot())
+            using (IRegistryKey userInfoKey = key.OpenKey(USER_INFO, false))
             {
-                objectResult = key.OpenKey(USER_INFO, false).GetValue(UUID);
+                objectResult = userInfoKey.GetValue(UUID);
             }
 
             if (objectResult == null)
@@ -307,10 +310,10 @@ namespace Talrotro.OfficeTools.SFM.Model
         private void StartEventsListener()
         {
             bool shouldTerminated = false;
-            // Runs on a background thread until Dispose sets _isDisposed or a status handler asks
-            // to stop. Each pass blocks in readResponseData until the terminal writes to the
-            // response pipe.
-            while (_isDisposed == 0 && !shouldTerminated)
+            // Runs on a background thread until Dispose sets _isDisposed, a status handler asks
+            // to stop or the terminal closes its end of the pipe. Each pass blocks in
+            // readResponseData until the terminal writes to the response pipe.
+            while (_isDisposed == 0 && !shouldTerminated && _pipeResponseclient.IsConnected)
             {
                 ResponseData? response = readResponseData(_pipeResponseclient);
                 
@@ -318,8 +321,8 @@ namespace Talrotro.OfficeTools.SFM.Model
                 {
                     // Opcode 1 is a status message. hdr.reflect echoes the transfer id that
                     // Download or Upload put into the request header, so it names the
-                    // FileTransferData entry to update.
-                    if (response.Value.hdr.opcode == 1)
+                    // FileTransferData entry to update; a status for an unknown id is dropped.
+                    if (response.Value.hdr.opcode == 1 && _fileTransferData.ContainsKey(response.Value.hdr.reflect))
                     {
                         switch (response.Value.status.status)
                         {
@@ -348,8 +351,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                                 _fileTransferData[response.Value.hdr.reflect].IsOperationCompleted = false;
                                 break;
                         }
-                        // The status event goes out only for ids that are in the dictionary. Any
-                        // status not listed in the switch is still reported, with the entry's
+                        // Any status not listed in the switch is still reported, with the entry's
                         // fields left as they were.
                         if (_fileTransferData.ContainsKey(response.Value.hdr.reflect))
                         {
@@ -462,7 +464,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                     // The entry is registered before the request is written, so a reply keyed by
                     // this id can find it.
                     fileTransferId = GetFileTransferId();
-                    _fileTransferData.Add(fileTransferId, new FileTransferData
+                    _fileTransferData.TryAdd(fileTransferId, new FileTransferData
                         {
                             ID = fileTransferId,
                             Operation = FileTransferOperation.Download,
@@ -540,7 +542,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                 if (opcode == 1)
                 {
                     fileTransferId = GetFileTransferId();
-                    _fileTransferData.Add(fileTransferId, new FileTransferData
+                    _fileTransferData.TryAdd(fileTransferId, new FileTransferData
                     {
                         ID = fileTransferId,
                         Operation = FileTransferOperation.Upload,

@@ -177,7 +177,7 @@ namespace Talrotro.OfficeTools.SFM.Model {
 
         /// <summary>
         /// Two distinct failures: never saved sets only LastError, while unsaved changes also set
-        /// IsDirty so the caller can offer to save. IsDirty is never reset here.
+        /// IsDirty so the caller can offer to save. A passing check clears IsDirty.
         /// </summary>
         public bool CheckBeforeSaving() {
             try {
@@ -191,6 +191,7 @@ namespace Talrotro.OfficeTools.SFM.Model {
                     _isDirty = true;
                     return false;
                 }
+                _isDirty = false;
                 return true;
             } catch (Exception ex) {
                 _lastError = "Failed to save the active Word Document";
@@ -206,8 +207,8 @@ namespace Talrotro.OfficeTools.SFM.Model {
         public bool CheckBeforeOpening(string fileName) {
             try {
                 RentWordApp();
-                // Throws with no document open, which lands in the catch and returns false.
-                if (_wordApp.ActiveDocument.Name.ToLower().Trim() == fileName.ToLower().Trim()) {
+                // With no document open there is no name to clash with.
+                if (_wordApp.ActiveDocument != null && _wordApp.ActiveDocument.Name.ToLower().Trim() == fileName.ToLower().Trim()) {
                     _lastError =
                         String.Format(
                             "A document with the name '{0}' is already open. You cannot open two documents with the same name, even if the documents are in different folders. To open the selected document, you should close the document that's currently open.",
@@ -253,9 +254,8 @@ namespace Talrotro.OfficeTools.SFM.Model {
                     if (_wordApp.ActiveDocument != null) {
                         path = _wordApp.ActiveDocument.Path;
                     }
-                    // ActiveDocument is read again here without the null check above, so no open
-                    // document throws.
-                    return System.IO.Path.Combine(path, _wordApp.ActiveDocument.Name);
+                    // With no open document there is no path.
+                    return _wordApp.ActiveDocument == null ? string.Empty : System.IO.Path.Combine(path, _wordApp.ActiveDocument.Name);
                 }
                 return string.Empty;
             }

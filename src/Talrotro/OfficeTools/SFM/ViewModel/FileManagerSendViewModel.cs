@@ -112,8 +112,15 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             });
 
             // Runs SendFile on a thread-pool thread so the constructor returns without waiting for
-            // the upload to start.
-            IAsyncResult ar = sendFile.BeginInvoke(null, null);
+            // the upload to start. A false result means no status event will come to close the
+            // popup, so it is closed here.
+            IAsyncResult ar = sendFile.BeginInvoke(delegate(IAsyncResult result)
+            {
+                if (!sendFile.EndInvoke(result))
+                {
+                    Dispose();
+                }
+            }, null);
             if (ar.CompletedSynchronously)
             {
                 // A delegate BeginInvoke is normally not reported as synchronous; when it is, the
@@ -393,8 +400,8 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             }
             catch (Exception e)
             {
-                // On failure no status event will come, so returning false leaves the popup open
-                // unless the caller tears it down.
+                // On failure no status event will come; the constructor tears the popup down on
+                // the false result.
                 success = false;
                 FileManagerDialog.LOGGER.ErrorException("FileManagerViewModel::SendFile - Exception encountered while uploading file: ", e);
                 MarshalMessage("An error occurred while attaching the File:" + e.Message);

@@ -86,8 +86,8 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
         #region Constructors
 
         /// <summary>
-        /// This constructor never assigns _fileManagerModel, so reading ApplicationId below would
-        /// throw. The second constructor is the one that sets up the full dialog.
+        /// Shows neither the open nor the save button, and filters the lists through a collection
+        /// view of its own. The second constructor is the one the dialog uses.
         /// </summary>
         public FileManagerViewModel(FileManagerMode mode, string excelCookie, ApplicationType appType)
         {
@@ -116,6 +116,14 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                     break;
             }
 
+            NodeInformation = new ThreadSafeObservableCollection<NodeInfo>();
+            NodePath = new ThreadSafeObservableCollection<NodeInfo>();
+            _collectionViewSource = new CollectionViewSource { Source = NodeInformation };
+            _collectionViewSource.Filter += ApplySearchFilter;
+            CurrentNode = new FolderInfo(FAILED_TO_LOAD);
+            // The model must exist before the worker starts, because DoWork reads it.
+            _fileManagerModel = new FileManagerModelBasv(_appType);
+
             // Any non-null argument makes DoWork treat the run as a full load of files and
             // folders.
             int isTest = 1;
@@ -127,6 +135,16 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             _locker = new object();
             ProgressViewModel = new ProgressViewModel(_fileManagerModel.ApplicationId);
             ProgressViewModel.OnFileTransferred += ProgressViewModel_OnFileTransferred;
+
+            ToolbarViewModel = new ToolbarViewModel(_fileManagerModel)
+            {
+                CreateFolderAction = CreateFolder,
+                RefreshAction = Refresh,
+                DeleteItemAction = DeleteItem,
+                FilterAction = Filter,
+                SettingsAction = ShowSettings,
+                RenameAction = RenameItem
+            };
         }
 
         public FileManagerViewModel(CollectionViewSource collectionViewSource, FileManagerMode mode, string excelCookie, ApplicationType appType)
@@ -530,6 +548,10 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             if (root.FullPath == pathToSearch)
             {
                 return root;
+            }
+            if (root.Children == null)
+            {
+                return null;
             }
             foreach (NodeInfo child in root.Children)
             {
@@ -1019,7 +1041,8 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                 {
                     CurrentNodeInfoViewModel.Children.RemoveAt(i);
                 }
-                foreach (NodeInfo child in CurrentNode.Children)
+                // A failed load leaves the shared node with no children.
+                foreach (NodeInfo child in CurrentNode.Children ?? new List<NodeInfo>())
                 {
                     if (child.NodeType == NodeInfo.NodeInfoType.Folder)
                     {
@@ -1104,7 +1127,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                 }
 
                 // On a miss the view climbs back to the root rather than staying at a partial
-                // path.
+                // path; the lists are rebuilt even when the walk stopped at the root.
                 if (found == false)
                 {
                     while (CurrentNode.Parent != null)
@@ -1112,6 +1135,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                         CurrentNode = CurrentNode.Parent;
                         UpdateLists();
                     }
+                    UpdateLists();
                 }
 
                 _collectionViewSource.View.Refresh();

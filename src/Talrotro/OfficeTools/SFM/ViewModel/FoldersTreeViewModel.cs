@@ -91,8 +91,11 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             {
                 return rootFolder;
             }
-            // Assumes Children is not null; a node built from a NodeInfo with null Children would
-            // throw here.
+            // A node built from a NodeInfo with null Children has nothing below it to search.
+            if (rootFolder.Children == null)
+            {
+                return null;
+            }
             foreach (var folder in rootFolder.Children)
             {
                 if (folder.FullPath == pathToSearch)

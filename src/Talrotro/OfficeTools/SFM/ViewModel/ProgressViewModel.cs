@@ -107,10 +107,12 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                         break;
 
                 case Status.FileTransfer_Success:
-                    if(_fileManagerMode == FileManagerMode.Save) {
+                    // The transfer's own operation decides, since a later request may have
+                    // switched the mode while this transfer ran.
+                    if(e.FileTransferData.Operation == FileTransferOperation.Upload) {
                         FinishUpload();
                     }
-                    if(_fileManagerMode == FileManagerMode.Open) {
+                    if(e.FileTransferData.Operation == FileTransferOperation.Download) {
                         FinishDownload(e.FileTransferData);
                     }
                     break;
@@ -122,7 +124,8 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
         void _wintrvNamedPipes_OnNamedPipeProgressEvent(object sender, NamedPipeProgressEventArgs e)
         {
             // A zero maximum means no size is known yet, so the first progress event supplies it.
-            // Open sets the maximum from the listed file size, so this branch then does not run.
+            // Open sets the maximum from the listed file size, so this branch then does not run;
+            // Save resets it to zero.
             if(MaximumValue == 0)
             {
                 ProgressValue = 0;     // To reinitialize progress Bar
@@ -276,11 +279,10 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             get {
                 if (_saveCommand == null)
                 {
-                    // The null check covers only FilePath; a null parameter still throws when
-                    // FileName is read.
+                    // A null parameter gives null for every value.
                     _saveCommand = new RelayCommand(param
                                                     => Save((param == null) ? null : ((FileTransferParameters)param).FilePath
-                                                             , ((FileTransferParameters)param).FileName, ((FileTransferParameters)param).ParentUiEntry)
+                                                             , (param == null) ? null : ((FileTransferParameters)param).FileName, (param == null) ? null : ((FileTransferParameters)param).ParentUiEntry)
                                                     , param => true);
                 }
                 return _saveCommand;
@@ -348,7 +350,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             IsShown = false;
 
             if(OnFileTransferred != null) {
-                OnFileTransferred.Invoke(this, new FileTransferredEventArgs(fileTransferData, _fileName));
+                OnFileTransferred.Invoke(this, new FileTransferredEventArgs(fileTransferData, fileTransferData.FileName));
             }
         }
         private void Save(string filePath, string fileName, string parentUiEntry)
@@ -360,6 +362,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             FileName = fileName;
             OKButtonVisibility = false;
             ProgressBarVisibility = true;
+            MaximumValue = 0;
             ProgressValue = 0;
             IsShown = true;
 

@@ -74,7 +74,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                 if (_renameItemCommand == null) {
                     // Rename can run only when the last validation passed, so the indexer has to
                     // run for the current text before this flag is correct.
-                    _renameItemCommand = new RelayCommand(param => RenameItem(), param => !string.IsNullOrEmpty(_newItemName) && _isNewItemNameValid);
+                    _renameItemCommand = new RelayCommand(param => RenameItem(), param => !string.IsNullOrWhiteSpace(_newItemName) && _isNewItemNameValid);
                 }
                 return _renameItemCommand;
             }
