@@ -123,7 +123,7 @@ namespace Talrotro.OfficeTools.SFM.Model
 
         /// <summary>
         /// Returns false with LastError set when the workbook has no saved location or has unsaved
-        /// changes; IsDirty tells whether the last check found unsaved changes.
+        /// changes; only the unsaved-changes path sets IsDirty, and a passing check clears it.
         /// </summary>
         public bool CheckBeforeSaving()
         {
