@@ -13,8 +13,8 @@ namespace Talrotro.OfficeTools.SFM.Model {
         /// given and resolved on each call, never cached here.
         /// </summary>
         private string _wordCookie;
-        public WordComponent(string powerPointCookie) {
-            _wordCookie = powerPointCookie;
+        public WordComponent(string wordCookie) {
+            _wordCookie = wordCookie;
         }
 
         private string _lastError;
