@@ -80,28 +80,28 @@ using System.Windows.Controls.Primitives;
         private ApplicationType DeriveApplicationType()
         {
             ApplicationType appType;
-            string excelName;
-            // When the key is missing, TryGetValue leaves excelName null.
-            bool hasExcelName = _smartClientHostAdapter.InitializationParameters.TryGetValue(UserInterfaceHostMessages.ReservedKeyOfficeApplicationName, out excelName);
+            string appName;
+            // When the key is missing, TryGetValue leaves appName null.
+            bool hasAppName = _smartClientHostAdapter.InitializationParameters.TryGetValue(UserInterfaceHostMessages.ReservedKeyOfficeApplicationName, out appName);
 
             // if running unit tests, the excel name is not passed as init parameters,
             // thus we need to rent the excel instance to fetch the application name
-            if (!hasExcelName && !string.IsNullOrEmpty(_smartClientHostAdapter.OfficeApplicationMoniker))
+            if (!hasAppName && !string.IsNullOrEmpty(_smartClientHostAdapter.OfficeApplicationMoniker))
             {
-                // The lambda assigns excelName, so the check below sees the name read from the
+                // The lambda assigns appName, so the check below sees the name read from the
                 // rented instance.
-                RunningTableUtil.RentExcelInstance(_smartClientHostAdapter.OfficeApplicationMoniker, excel => { excelName = excel.Application.Name; });
+                RunningTableUtil.RentExcelInstance(_smartClientHostAdapter.OfficeApplicationMoniker, excel => { appName = excel.Application.Name; });
             }
 
-            if (!string.IsNullOrEmpty(excelName))
+            if (!string.IsNullOrEmpty(appName))
             {
                 // Matching is by substring on the lowercased name. For example, "Microsoft Word"
                 // becomes "microsoft word" and yields Word. Any other name, and an empty or
                 // missing one, falls back to Excel.
-                excelName = excelName.ToLower();
-                if (excelName.Contains("powerpoint"))
+                appName = appName.ToLower();
+                if (appName.Contains("powerpoint"))
                     appType = ApplicationType.PowerPoint;
-                else if (excelName.Contains("word"))
+                else if (appName.Contains("word"))
                     appType = ApplicationType.Word;
                 else
                     appType = ApplicationType.Excel;
@@ -140,21 +140,21 @@ using System.Windows.Controls.Primitives;
 		/// ctor of used for unit tests alone
 		/// file manager dialog is available as a user control for other consumers to use in buick ui
 		/// </summary>
-        /// <param name="excelCookie">excel instance name</param>
+        /// <param name="officeCookie">Office instance name</param>
         /// <param name="fileManagerMode">whether in open or save mode</param>
-        public FileManagerDialog(string excelCookie, FileManagerMode fileManagerMode, ApplicationType appType)
+        public FileManagerDialog(string officeCookie, FileManagerMode fileManagerMode, ApplicationType appType)
         {
             // This path leaves _smartClientHostAdapter null, so closing raises OnClosingRequired
             // instead of closing through the host.
-            InitializeFileManager(excelCookie, fileManagerMode, appType);
+            InitializeFileManager(officeCookie, fileManagerMode, appType);
         }
 
         /// <summary>
 		/// intilizes the file manager control
 		/// </summary>
-        /// <param name="excelCookie">excel instance name</param>
+        /// <param name="officeCookie">Office instance name</param>
         /// <param name="fileManagerMode">whether in open or save mode</param>
-        private void InitializeFileManager(string excelCookie, FileManagerMode fileManagerMode, ApplicationType appType)
+        private void InitializeFileManager(string officeCookie, FileManagerMode fileManagerMode, ApplicationType appType)
         {
             // This must come first, because the "cvs" resource and named elements such as m_grid
             // exist only after the XAML is loaded.
@@ -164,7 +164,7 @@ using System.Windows.Controls.Primitives;
 
             // The view model shows dialogs and message boxes only through these callbacks, which
             // open modal windows from this control.
-            _viewModel = new FileManagerViewModel(cvs, fileManagerMode, excelCookie, appType)
+            _viewModel = new FileManagerViewModel(cvs, fileManagerMode, officeCookie, appType)
             {
                 CreateFolderAction = new Action<NodeInfo>(CreateFolder)
                 , ShowMessageBoxAction = new ShowMessageBoxdelegate(ShowMessageBox)

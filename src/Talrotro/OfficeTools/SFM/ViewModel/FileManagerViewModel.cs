@@ -89,7 +89,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
         /// Shows neither the open nor the save button, and filters the lists through a collection
         /// view of its own. The second constructor is the one the dialog uses.
         /// </summary>
-        public FileManagerViewModel(FileManagerMode mode, string excelCookie, ApplicationType appType)
+        public FileManagerViewModel(FileManagerMode mode, string officeCookie, ApplicationType appType)
         {
             _fileManagerMode = mode;
             _appType = appType;
@@ -104,15 +104,15 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             switch (_appType)
             {
                 case ApplicationType.PowerPoint:
-                    _officeComponent = new PowerPointComponent(excelCookie);
+                    _officeComponent = new PowerPointComponent(officeCookie);
                     break;
 
                 case ApplicationType.Word:
-                    _officeComponent = new WordComponent(excelCookie);
+                    _officeComponent = new WordComponent(officeCookie);
                     break;
 
                 default:
-                    _officeComponent = new ExcelComponent(excelCookie);
+                    _officeComponent = new ExcelComponent(officeCookie);
                     break;
             }
 
@@ -147,7 +147,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             };
         }
 
-        public FileManagerViewModel(CollectionViewSource collectionViewSource, FileManagerMode mode, string excelCookie, ApplicationType appType)
+        public FileManagerViewModel(CollectionViewSource collectionViewSource, FileManagerMode mode, string officeCookie, ApplicationType appType)
         {
             _fileManagerMode = mode;
             _appType = appType;
@@ -172,13 +172,13 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             switch (_appType)
             {
                 case ApplicationType.PowerPoint:
-                    _officeComponent = new PowerPointComponent(excelCookie);
+                    _officeComponent = new PowerPointComponent(officeCookie);
                     break;
                 case ApplicationType.Word:
-                    _officeComponent = new WordComponent(excelCookie);
+                    _officeComponent = new WordComponent(officeCookie);
                     break;
                 default:
-                    _officeComponent = new ExcelComponent(excelCookie);
+                    _officeComponent = new ExcelComponent(officeCookie);
                     break;
 
             }
