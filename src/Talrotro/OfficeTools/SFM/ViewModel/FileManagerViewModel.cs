@@ -126,12 +126,12 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
 
             // Any non-null argument makes DoWork treat the run as a full load of files and
             // folders.
-            int isTest = 1;
+            int isFullLoad = 1;
             _backgroundWorker = new BackgroundWorker();
             _backgroundWorker.DoWork += BackgroundWorker_DoWork;
             _backgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
 
-            _backgroundWorker.RunWorkerAsync(isTest);
+            _backgroundWorker.RunWorkerAsync(isFullLoad);
             _locker = new object();
             ProgressViewModel = new ProgressViewModel(_fileManagerModel.ApplicationId);
             ProgressViewModel.OnFileTransferred += ProgressViewModel_OnFileTransferred;
@@ -191,7 +191,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             SettingsViewModel = new SettingsViewModel();
             NodePath.Add(CurrentNode);
 
-            int isTest = 1;
+            int isFullLoad = 1;
             // The model must exist before the worker starts, because DoWork reads it.
             _fileManagerModel = new FileManagerModelBasv(_appType);
 
@@ -199,7 +199,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             _backgroundWorker.DoWork += BackgroundWorker_DoWork;
             _backgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
 
-            _backgroundWorker.RunWorkerAsync(isTest);
+            _backgroundWorker.RunWorkerAsync(isFullLoad);
             // The lock object is created after the worker has already been started.
             _locker = new object();
             ProgressViewModel = new ProgressViewModel(_fileManagerModel.ApplicationId);
@@ -1155,15 +1155,15 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             try
             {
                 NodeInfo cachedCurrentNode = CurrentNode;
-                bool isTest = e.Argument != null;
+                bool isFullLoad = e.Argument != null;
                 bool isShared = CurrentNode.IsShared;
-                bool loadFoldersTree = !isTest && !isShared;
+                bool loadFoldersTree = !isFullLoad && !isShared;
 
                 if (e.Argument != null)
                 {
                     e.Result = e.Argument;
                 }
-                if (isTest || loadFoldersTree)
+                if (isFullLoad || loadFoldersTree)
                 {
                     // This replaces the children of whatever CurrentNode is. Refresh has just set
                     // that to a fresh "ROOT" node, and the second constructor sets it to the
