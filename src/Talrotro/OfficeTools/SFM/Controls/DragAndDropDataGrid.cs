@@ -237,20 +237,20 @@ namespace Talrotro.OfficeTools.SFM.Controls
                 NodeInfo sourceItem = sourceRow.Item as NodeInfo;
                 NodeInfo targetItem = targetRow.Item as NodeInfo;
 
-                bool flag = false;
+                bool isValid = false;
 
                 // Check while hovering the mouse.
                 if (targetRow == null || sourceItem is AdminFolderInfo || targetItem is AdminFolderInfo)
                 {
-                    return flag;
+                    return isValid;
                 }
 
                 if (!sourceItem.Name.Equals(targetItem.Name) && targetItem.NodeType == NodeInfo.NodeInfoType.Folder)
                 {
-                    flag = true;
+                    isValid = true;
                 }
 
-                return flag;
+                return isValid;
             }
             catch
             {

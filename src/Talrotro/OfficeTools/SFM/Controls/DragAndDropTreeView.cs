@@ -156,26 +156,26 @@ namespace Talrotro.OfficeTools.SFM.Controls
                 DragDropEffects dropEffects = DragDropEffects.None;
                 drgevent.Handled = true;
                 TreeViewItem item = GetNearestContainer(drgevent.OriginalSource as UIElement);
-                bool isData = drgevent.Data.GetDataPresent("GridData");
-                if (item != null && (_treeDraggedItem != null || isData))
+                bool isGridData = drgevent.Data.GetDataPresent("GridData");
+                if (item != null && (_treeDraggedItem != null || isGridData))
                 {
                     // For a tree drag only the target is recorded here; the actual move runs in
                     // OnMouseMove after DoDragDrop returns Move.
                     _treeTarget = item;
                     dropEffects = System.Windows.DragDropEffects.Move;
                     // A grid item is moved immediately during the drop, unlike a tree item.
-                    if (isData)
+                    if (isGridData)
                     {
                         var targetViewModel = item.DataContext as NodeInfoViewModel;
-                        var nodeInfo = new NodeInfoViewModel(drgevent.Data.GetData("GridData") as NodeInfo);
+                        var sourceViewModel = new NodeInfoViewModel(drgevent.Data.GetData("GridData") as NodeInfo);
                         if ((IsTrashOrSharedWithMe(targetViewModel)))
                         {
                             dropEffects = DragDropEffects.None;
                         }
-                        else if (CheckForDuplicatesInTarget(nodeInfo, targetViewModel))
+                        else if (CheckForDuplicatesInTarget(sourceViewModel, targetViewModel))
                         {
-                            string nodeType = nodeInfo.NodeInfo.NodeType == NodeInfo.NodeInfoType.Folder ? "Folder" : "File";
-                            MessageBox.Show(string.Format("The {0} {1} already exists in {2}", nodeType, nodeInfo.Name, targetViewModel.Name),
+                            string nodeType = sourceViewModel.NodeInfo.NodeType == NodeInfo.NodeInfoType.Folder ? "Folder" : "File";
+                            MessageBox.Show(string.Format("The {0} {1} already exists in {2}", nodeType, sourceViewModel.Name, targetViewModel.Name),
                                                           string.Format("{0} move error", nodeType),
                                                           MessageBoxButton.OK,
                                                           MessageBoxImage.Exclamation);
@@ -366,7 +366,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
                     return false;
                 var sourceViewModel = sourceItem.DataContext as NodeInfoViewModel;
                 var targetViewModel = targetItem.DataContext as NodeInfoViewModel;
-                bool isEqual = false;
+                bool isValid = false;
                 // AdminFolderInfo nodes can neither be dragged nor receive drops.
                 if (targetItem != null &&
                     !(sourceViewModel.NodeInfo is AdminFolderInfo) && !(targetViewModel.NodeInfo is AdminFolderInfo))
@@ -375,9 +375,9 @@ namespace Talrotro.OfficeTools.SFM.Controls
                     // item with the same header.
                     if (!CheckForContainingPath(sourceViewModel.NodeInfo, targetViewModel.NodeInfo) &&
                         !sourceItem.Header.ToString().Equals(targetItem.Header.ToString()))
-                        isEqual = true;
+                        isValid = true;
                 }
-                return isEqual;
+                return isValid;
             }
             catch
             {
