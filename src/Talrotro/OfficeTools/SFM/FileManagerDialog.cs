@@ -435,16 +435,16 @@ using System.Windows.Controls.Primitives;
                             //Last element in the fav and MFAV list
                             if (_foldersTreeView.Items[_foldersTreeView.Items.Count - 1] == _foldersTreeView.SelectedItem)
                             {
-                                if (((NodeInfoViewModel)_foldersTreeView.SelectedItem).Children.Count == 0 || !((NodeInfoViewModel)_foldersTreeView.SelectedItem).IsExpanded)
+                                if (selectedItem.Children.Count == 0 || !selectedItem.IsExpanded)
                                     e.Handled = true;
                             }
 
                             //last element of any child subtree
-                            if (((NodeInfoViewModel)_foldersTreeView.SelectedItem).Parent != null && ((NodeInfoViewModel)_foldersTreeView.SelectedItem).Parent.Children[((NodeInfoViewModel)_foldersTreeView.SelectedItem).Parent.Children.Count - 1] == _foldersTreeView.SelectedItem)
+                            if (selectedItem.Parent != null && selectedItem.Parent.Children[selectedItem.Parent.Children.Count - 1] == _foldersTreeView.SelectedItem)
                             {
-                                if (((NodeInfoViewModel)_foldersTreeView.SelectedItem).Children.Count == 0 || !((NodeInfoViewModel)_foldersTreeView.SelectedItem).IsExpanded)
+                                if (selectedItem.Children.Count == 0 || !selectedItem.IsExpanded)
                                 {
-                                    NodeInfoViewModel parent = ((NodeInfoViewModel)_foldersTreeView.SelectedItem).Parent;
+                                    NodeInfoViewModel parent = selectedItem.Parent;
                                     // The loop walks upward while each ancestor is the last child
                                     // of its parent. Reaching a node without a parent stops the
                                     // walk.

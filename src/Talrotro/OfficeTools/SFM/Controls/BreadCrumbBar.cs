@@ -42,7 +42,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
 
         static BreadCrumbBar()
         {
-            BreadCrumbBar.PathProperty = System.Windows.DependencyProperty.Register("Path", typeof(string), typeof(BreadCrumbBar), new System.Windows.PropertyMetadata((object)string.Empty, new System.Windows.PropertyChangedCallback( BreadCrumbBar.OnPathPropertyChanged)));
+            BreadCrumbBar.PathProperty = System.Windows.DependencyProperty.Register("Path", typeof(string), typeof(BreadCrumbBar), new System.Windows.PropertyMetadata(string.Empty, new System.Windows.PropertyChangedCallback( BreadCrumbBar.OnPathPropertyChanged)));
             ParentWidthProperty = DependencyProperty.Register("ParentWidth", typeof(double), typeof(BreadCrumbBar));
             BreadCrumbItemFontSizeProperty = DependencyProperty.Register("BreadCrumbItemFontSize", typeof(double), typeof(BreadCrumbBar), new PropertyMetadata(11.0));
             DefaultStyleKeyProperty.OverrideMetadata(typeof(BreadCrumbBar), new FrameworkPropertyMetadata(typeof(BreadCrumbBar)));

@@ -48,7 +48,7 @@ namespace Talrotro.OfficeTools.SFM.Model
         void _excelApp_WorkbookOpen(Workbook Wb)
         {
             if(OnComponentOpen != null)
-                OnComponentOpen(this, new OnComponentOpenEventArgs(((Microsoft.Office.Interop.Excel._Workbook)(Wb)).Name));
+                OnComponentOpen(this, new OnComponentOpenEventArgs(Wb.Name));
         }
 
         /// <summary>

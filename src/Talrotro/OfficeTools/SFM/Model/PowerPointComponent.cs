@@ -118,7 +118,7 @@ namespace Talrotro.OfficeTools.SFM.Model
         void _powerPointApp_PresentationOpen(Presentation Pr)
         {
             if(OnComponentOpen != null)
-                OnComponentOpen(this, new OnComponentOpenEventArgs(((Microsoft.Office.Interop.PowerPoint._Presentation)(Pr)).Name));
+                OnComponentOpen(this, new OnComponentOpenEventArgs(Pr.Name));
         }
 
         #region INotifyMessage Members

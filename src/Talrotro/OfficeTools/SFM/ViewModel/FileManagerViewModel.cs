@@ -559,7 +559,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                 {
                     return child;
                 }
-                NodeInfo node = (SearchFoldersTree(pathToSearch, child) as NodeInfo);
+                NodeInfo node = SearchFoldersTree(pathToSearch, child);
                 if (node != null)
                 {
                     return node;

@@ -38,7 +38,7 @@ namespace Talrotro.OfficeTools.SFM.Views
         {
             // Only the exact string "OK" gives true. Any other result, including cancel, gives
             // false.
-            base.DialogResult = new bool?(e.DialogResult == "OK");
+            base.DialogResult = e.DialogResult == "OK";
             base.Close();
         }
     }
