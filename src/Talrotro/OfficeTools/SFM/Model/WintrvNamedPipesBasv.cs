@@ -88,8 +88,7 @@ namespace Talrotro.OfficeTools.SFM.Model
             int owner = GetUserUUID();
             rqAttachDirect attachDirect = new rqAttachDirect();
 
-            var newFileName = DRQSSwitchForFileName.EscapeFileName(fileName);
-            attachDirect.name = newFileName;
+            attachDirect.name = DRQSSwitchForFileName.EscapeFileName(fileName);
 
             Request request = new Request();
             rqSfm rqSFM = new rqSfm();
@@ -133,8 +132,7 @@ namespace Talrotro.OfficeTools.SFM.Model
             int owner = GetUserUUID();
             rqUploadFile uploadFile = new rqUploadFile();
 
-            var newFileName = DRQSSwitchForFileName.EscapeFileName(fileName);
-            uploadFile.name = newFileName;
+            uploadFile.name = DRQSSwitchForFileName.EscapeFileName(fileName);
 
             uploadFile.parent = new UiEntryId();
             uploadFile.parent.stringValue = parentUiEntryId;
@@ -299,8 +297,7 @@ namespace Talrotro.OfficeTools.SFM.Model
         private void InitResponsePipe()
         {
             _pipeResponseclient.Connect();
-            ThreadStart eventsListener = new ThreadStart(StartEventsListener);
-            _eventsListenerThread = new Thread(eventsListener);
+            _eventsListenerThread = new Thread(StartEventsListener);
             // A background thread, so a listener blocked in a pipe read does not keep the process
             // alive.
             _eventsListenerThread.IsBackground = true;
@@ -487,7 +484,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                 // The file name field is a fixed 256 bytes. A UTF-8 encoding longer than that
                 // makes GetBytes throw, and the catch block then returns -1.
                 requestData.fname = new byte[256];
-                int size = System.Text.Encoding.UTF8.GetBytes(fileName, 0, fileName.Length, requestData.fname, 0);
+                System.Text.Encoding.UTF8.GetBytes(fileName, 0, fileName.Length, requestData.fname, 0);
                 requestData.n_url = (uint)downloadUrl.Length;
                 // The buffer holds the fixed struct followed by the URL bytes. The one extra byte
                 // is never written, so it stays zero after the URL. For a 100-character URL the
@@ -573,7 +570,7 @@ namespace Talrotro.OfficeTools.SFM.Model
                 requestData.flag = 0x1010;
                 requestData.action = 1;
                 requestData.fname = new byte[256];
-                int size = System.Text.Encoding.UTF8.GetBytes(filePath, 0, filePath.Length, requestData.fname, 0);
+                System.Text.Encoding.UTF8.GetBytes(filePath, 0, filePath.Length, requestData.fname, 0);
                 requestData.n_url = (uint)uploadUrl.Length;
                 byte[] buffer = new byte[REQUEST_SIZE + uploadUrl.Length + 1];
 

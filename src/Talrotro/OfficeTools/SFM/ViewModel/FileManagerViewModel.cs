@@ -579,8 +579,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
             if (nodeInfo != null)
             {
 
-                AdminFolderInfo temp = nodeInfo as AdminFolderInfo;
-                if (temp != null)
+                if (nodeInfo is AdminFolderInfo)
                 {
                     e.Accepted = false;
                     return;
