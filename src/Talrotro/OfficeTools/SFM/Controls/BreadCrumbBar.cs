@@ -354,7 +354,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
 
         void Item_MouseLeave(object sender, MouseEventArgs e)
         {
-            (sender as BreadCrumbBarItem).Collpase();
+            (sender as BreadCrumbBarItem).Collapse();
             ((BreadCrumbBarItem)_breadCrumbItemList.Children[_breadCrumbItemList.Children.Count - 1]).ItemText.Text = (((BreadCrumbBarItem)_breadCrumbItemList.Children[_breadCrumbItemList.Children.Count - 1]).Title);
         }
         void Item_MouseEnter(object sender, System.Windows.Input.MouseEventArgs e)

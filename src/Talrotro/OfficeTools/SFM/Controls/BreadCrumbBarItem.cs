@@ -72,7 +72,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            // ItemText stays null without this template part, and Expand, Collpase and the bar's
+            // ItemText stays null without this template part, and Expand, Collapse and the bar's
             // text updates would then throw.
             _itemText = base.GetTemplateChild("PART_itemText") as TextBlock;
             if (_itemText != null)
@@ -110,7 +110,7 @@ namespace Talrotro.OfficeTools.SFM.Controls
         /// <summary>
         /// Replaces the text with "..."; connectors keep theirs.
         /// </summary>
-        public void Collpase()
+        public void Collapse()
         {
             Action action = new Action(() =>
             {

@@ -26,7 +26,7 @@ namespace Talrotro.OfficeTools.SFM.Model
         /// </summary>
         bool CreateFolder(string folderName, string parentUiEntryId,out string uiEntryId);
         string GetUiEntryIdByPath(string filePath);
-        string GetUiEntryIdByParentEntryId(string uiEnteryId, string fileName);  
+        string GetUiEntryIdByParentEntryId(string uiEntryId, string fileName);  
 
         /// <summary>
         /// the applciation id associated with this file manager

@@ -1087,7 +1087,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                 return;
 
             // RemoveEmptyEntries drops the empty segment produced by the leading slash.
-            string[] spliltedPath = e.Result.ToString().Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] splitPath = e.Result.ToString().Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
             Dispatcher.CurrentDispatcher.Invoke(DispatcherPriority.Background, new Action(() =>
             {
 
@@ -1096,7 +1096,7 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                 
                 // A single segment means the saved path was the root, so only the lists are
                 // rebuilt.
-                if (spliltedPath.Length == 1)
+                if (splitPath.Length == 1)
                 {
                     UpdateLists();
                     _collectionViewSource.View.Refresh();
@@ -1105,12 +1105,12 @@ namespace Talrotro.OfficeTools.SFM.ViewModel
                     return;
                 }
                 
-                for (int i = 1; i < spliltedPath.Length; i++)
+                for (int i = 1; i < splitPath.Length; i++)
                 {
                     found = false;
                     for(int j = 0; j < CurrentNode.Children.Count ; j ++)
                     {
-                        if (CurrentNode.Children[j].Name == spliltedPath[i])
+                        if (CurrentNode.Children[j].Name == splitPath[i])
                         {
                             CurrentNode = CurrentNode.Children[j];
                             UpdateLists();
