@@ -184,13 +184,13 @@ namespace Talrotro.OfficeTools.SFM.Model
             }
         }
 
-        private rsDownloadFile GetDownloadFileInfo(string UiEntryId)
+        private rsDownloadFile GetDownloadFileInfo(string uiEntryId)
         {
             rsDownloadFile rsDownloadFileInfo = null;
             int owner = GetUserUUID();
             rqDownloadFile rqDownloadFile = new rqDownloadFile();
             rqDownloadFile.uiEntryId = new UiEntryId();
-            rqDownloadFile.uiEntryId.stringValue = UiEntryId;
+            rqDownloadFile.uiEntryId.stringValue = uiEntryId;
 
             rqDownloadFile.entity = new Entity();
             Uuid uuid = new Uuid();
@@ -217,7 +217,7 @@ namespace Talrotro.OfficeTools.SFM.Model
             }
             catch (System.Exception exception)
             {
-                FileManagerDialog.LOGGER.ErrorException(string.Format("Failed to get the file alias for the requested ui entry id {0}", UiEntryId), exception);
+                FileManagerDialog.LOGGER.ErrorException(string.Format("Failed to get the file alias for the requested ui entry id {0}", uiEntryId), exception);
             }
             return rsDownloadFileInfo;
         }
